@@ -62,8 +62,8 @@ namespace AvatarRailPanic
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
 
-            if (!IsExiting)
-                LoadingScreen.Load(ScreenManager, false, ControllingPlayer, new BackgroundScreen(), new MainMenuScreen());
+            // The load removes this screen at once, so it runs one time only.
+            LoadingScreen.Load(ScreenManager, false, ControllingPlayer, new BackgroundScreen(), new MainMenuScreen());
         }
     }
 
