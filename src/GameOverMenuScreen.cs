@@ -17,7 +17,6 @@ namespace AvatarRailPanic
     class GameOverMenuScreen : MenuScreen
     {
        #region Fields
-        float time;
         ContentManager content;
         Texture2D texMessageBox;
         PlayerIndex playerIndex;
@@ -76,8 +75,6 @@ namespace AvatarRailPanic
         /// </summary>
         public override void HandleInput(InputState input, GameTime gameTime)
         {
-            double elaspedMilliseconds = gameTime.ElapsedGameTime.TotalMilliseconds;
-
             // Retry
             if (input.IsNewButtonPress(Buttons.A, ControllingPlayer, out playerIndex))
             {
@@ -114,7 +111,6 @@ namespace AvatarRailPanic
         /// </summary>
         public override void Draw(GameTime gameTime)
         {
-            time = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
@@ -123,7 +119,6 @@ namespace AvatarRailPanic
             float resMod = (ScreenManager.GraphicsDevice.Viewport.Width / 1280.0f);
 
             SpriteFont spriteFont = ScreenManager.fontMessageBox;
-            Rectangle? sourceRectangle = null;
             Vector2 position = Vector2.Zero;
             float offsetHeight = 67;
             Vector2 origin = Vector2.Zero;
@@ -143,7 +138,7 @@ namespace AvatarRailPanic
             spriteBatch.Draw(
                 texMessageBox,
                 new Vector2(safeRegion.Center.X, safeRegion.Center.Y),
-                sourceRectangle,
+                null,
                 color,
                 0,
                 new Vector2(texMessageBox.Width / 2, texMessageBox.Height / 2),

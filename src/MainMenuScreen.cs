@@ -280,8 +280,6 @@ namespace AvatarRailPanic
             // ease-out that depends on frame rate.
             time = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
 
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
-
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Rectangle safeRegion = viewport.TitleSafeArea;
 

@@ -137,8 +137,6 @@ namespace AvatarRailPanic
         /// </summary>
         public override void HandleInput(InputState input, GameTime gameTime)
         {
-            double elaspedMilliseconds = gameTime.ElapsedGameTime.TotalMilliseconds;
-
             // flagStart ignores any further A presses while the loading screen takes over.
             // Otherwise a second press would queue another load and replay the cue. The out
             // parameter records which pad pressed the button.
@@ -180,10 +178,8 @@ namespace AvatarRailPanic
             }
 
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
 
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            Rectangle safeRegion = viewport.TitleSafeArea;
             // The background fills the whole viewport, not just the title-safe area.
             Rectangle safeRegionFull = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
@@ -191,14 +187,11 @@ namespace AvatarRailPanic
 
             Vector2 screenCenterOffset = Vector2.Zero;
             SpriteFont spriteFont = ScreenManager.fontMessageBox;
-            Vector2 position = Vector2.Zero;
             Vector2 origin = Vector2.Zero;
 
             // The color of the main text.
             Color color = Color.White * TransitionAlpha;
             Color colorBack = Color.Black * TransitionAlpha;
-            // This is integer division on TransitionAlpha. colorBack2 is not used below.
-            Color colorBack2 = Color.Black * (TransitionAlpha / 3);
 
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha);
 
