@@ -155,7 +155,7 @@ namespace AvatarRailPanic
             position.Y = 295;
             string s = Strings.Retry;
             spriteBatch.DrawString(spriteFont, s,
-                position + (new Vector2(1f, 1f) * resMod), colorBack,
+                position + (Vector2.One * resMod), colorBack,
                 0, origin, resMod,
                 SpriteEffects.None, 0);
             spriteBatch.DrawString(spriteFont, s,
@@ -168,7 +168,7 @@ namespace AvatarRailPanic
             position.Y += offsetHeight;
             s = Strings.MainMenu;
             spriteBatch.DrawString(spriteFont, s,
-                position + (new Vector2(1f, 1f) * resMod), colorBack,
+                position + (Vector2.One * resMod), colorBack,
                 0, origin, resMod,
                 SpriteEffects.None, 0);
             spriteBatch.DrawString(spriteFont, s,
@@ -184,7 +184,7 @@ namespace AvatarRailPanic
             else
                 s = Strings.HiScores;
             spriteBatch.DrawString(spriteFont, s,
-                position + (new Vector2(1f, 1f) * resMod), colorBack,
+                position + (Vector2.One * resMod), colorBack,
                 0, origin, resMod,
                 SpriteEffects.None, 0);
             spriteBatch.DrawString(spriteFont, s,

@@ -133,7 +133,7 @@ namespace AvatarRailPanic
             camera = new Camera(ScreenManager.GraphicsDevice.Viewport);
             // The camera starts at z -2500 and is pulled toward (0, 400, -1000) in Draw. It only
             // has an effect when mainMenu is set.
-            camera.Add("CamMenu", new Vector3(0.0f, 200, -2500f), new Vector3(0.0f, 350f, 0f), (float)Math.PI / 4, 1.0f, 100000.0f);
+            camera.Add("CamMenu", new Vector3(0.0f, 200, -2500f), new Vector3(0.0f, 350f, 0f), MathHelper.PiOver4, 1.0f, 100000.0f);
             camera.Set("CamMenu");
             camera.MotionBlend = false;
             camera.Type = CameraType.Static;
@@ -289,7 +289,7 @@ namespace AvatarRailPanic
             Matrix projectionMatrix = camera.GetProjection();
 
             if (mainMenu != null)
-                mainMenu.alpha = (float)TransitionAlpha / 255;
+                mainMenu.alpha = TransitionAlpha / 255;
             if (mainMenu != null)
                 mainMenu.RotationMatrix = Matrix.CreateRotationY(mainMenu.rotationY += time * .00006f);
 

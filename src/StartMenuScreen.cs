@@ -70,7 +70,7 @@ namespace AvatarRailPanic
                 Content = new ContentManager(ScreenManager.Game.Services, "Content");
 
             camera = new Camera(ScreenManager.GraphicsDevice.Viewport);
-            camera.Add("CamMenu", new Vector3(0.0f, 200, -2500f), new Vector3(0.0f, 350f, 0f), (float)Math.PI / 4, 1.0f, 100000.0f);
+            camera.Add("CamMenu", new Vector3(0.0f, 200, -2500f), new Vector3(0.0f, 350f, 0f), MathHelper.PiOver4, 1.0f, 100000.0f);
             camera.Set("CamMenu");
             camera.MotionBlend = false;
             camera.Type = CameraType.Static;
@@ -163,7 +163,7 @@ namespace AvatarRailPanic
             Matrix projectionMatrix = camera.GetProjection();
 
             if (mainMenu != null)
-                mainMenu.alpha = (float)TransitionAlpha / 255;
+                mainMenu.alpha = TransitionAlpha / 255;
             if (mainMenu != null)
                 mainMenu.RotationMatrix = Matrix.CreateRotationY(mainMenu.rotationY += time * .00006f);
 
@@ -220,7 +220,7 @@ namespace AvatarRailPanic
 
             // A drop shadow is drawn offset by one scaled pixel, in black, before the white text.
             spriteBatch.DrawString(spriteFont, s,
-                positionMes + (new Vector2(1f, 1f)*resMod), colorBack,
+                positionMes + (Vector2.One*resMod), colorBack,
                 0, origin, resMod,
                 SpriteEffects.None, 0);
             spriteBatch.DrawString(spriteFont, s,
@@ -235,7 +235,7 @@ namespace AvatarRailPanic
             origin = new Vector2(spriteFont.MeasureString(s).X / 2, 0);
 
             spriteBatch.DrawString(spriteFont, s,
-                positionMes + (new Vector2(1f, 1f)*resMod), colorBack,
+                positionMes + (Vector2.One*resMod), colorBack,
                 0, origin, resMod,
                 SpriteEffects.None, 0);
             spriteBatch.DrawString(spriteFont, s,
@@ -259,7 +259,7 @@ namespace AvatarRailPanic
                         color,
                         0,
                         new Vector2(texButton.Width / 2, texButton.Height / 2),
-                        resMod * 1f,
+                        resMod,
                         SpriteEffects.None,
                         0);
                 }
