@@ -23,7 +23,7 @@ namespace AvatarRailPanic
 
         private Camera camera;
 
-        ContentManager Content;
+        ContentManager content;
 
         Texture2D texBackground;
         Texture2D texButton;
@@ -66,8 +66,8 @@ namespace AvatarRailPanic
         /// </summary>
         public override void LoadContent()
         {
-            if (Content == null)
-                Content = new ContentManager(ScreenManager.Game.Services, "Content");
+            if (content == null)
+                content = new ContentManager(ScreenManager.Game.Services, "Content");
 
             camera = new Camera(ScreenManager.GraphicsDevice.Viewport);
             camera.Add("CamMenu", new Vector3(0.0f, 200, -2500f), new Vector3(0.0f, 350f, 0f), MathHelper.PiOver4, 1.0f, 100000.0f);
@@ -81,8 +81,8 @@ namespace AvatarRailPanic
             // later.
             ScreenManager.AudioObjects.audioEngine.GetCategory("Default").SetVolume(1);
             
-            texBackground = Content.Load<Texture2D>("Textures/screen_background_start");
-            texButton = Content.Load<Texture2D>("Textures/button_A");
+            texBackground = content.Load<Texture2D>("Textures/screen_background_start");
+            texButton = content.Load<Texture2D>("Textures/button_A");
 
             // This is reset on each load so the A press is accepted again.
             flagStart = false;
@@ -94,7 +94,7 @@ namespace AvatarRailPanic
         /// </summary>
         public override void UnloadContent()
         {
-            Content.Unload();
+            content.Unload();
         }
         // usage: Release is called by screenManager when it is time to actually remove
         // the screen.
