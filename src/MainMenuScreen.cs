@@ -201,7 +201,6 @@ namespace AvatarRailPanic
         void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             ScreenManager.playerIndex = e.PlayerIndex;
-            // The flag has to stay set for the next screen to restore the music volume.
             ScreenManager.musicFadeOut = true;// leave this flag up so the next screen will know to reset the music volume
             ScreenManager.music.StartFadeOut(.001f, ScreenManager.userOptionsVolMusic);
             
